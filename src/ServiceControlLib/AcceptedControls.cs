@@ -4,8 +4,9 @@ using System.Runtime.InteropServices;
 namespace ServiceControlLib
 {
     /// <summary>
-    /// Each member is a single bit, but the type has no Flags attribute.
+    /// Each member is a single bit; a service may accept several.
     /// </summary>
+    [Flags]
     [ComVisible(true), Guid("32D2A566-2A8F-48EC-86B7-14ADBA794B10")]
     public enum AcceptedControls
     {

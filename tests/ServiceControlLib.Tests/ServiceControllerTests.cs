@@ -40,7 +40,7 @@ namespace ServiceControlLib.Tests
             IService service = Find("DHCP Client");
             Assert.Equal(CurrentState.Running, service.CurrentState);
             Assert.Equal(StartType.Auto, service.StartType);
-            Assert.Equal(AcceptedControls.Stop | AcceptedControls.ShutDown, service.AcceptedControls);
+            Assert.Equal("Stop, ShutDown", service.AcceptedControls.ToString());
             Assert.False(service.IsReadonly);
             Assert.True(service.Controller.IsConnected);
         }

@@ -13,9 +13,8 @@ namespace ServiceControl.Misc
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             Type enumType = value.GetType();
-            // IsDefined is false for combined values: AcceptedControls 3 (Stop|PauseContinue)
-            // gives an empty sequence.
-            if (!Enum.IsDefined(enumType, value))
+            // 0 names no member: a stopped service accepts no controls.
+            if (0 == System.Convert.ToInt64(value))
             {
                 return Enumerable.Empty<object>();
             }
