@@ -91,16 +91,6 @@ namespace ServiceControlLib
             private set;
         }
 
-        private IntPtr Open(int access)
-        {
-            IntPtr handle = NativeMethods.OpenService(Controller.Handle, name, access);
-            if (IntPtr.Zero == handle)
-            {
-                throw new Win32Exception();
-            }
-            return handle;
-        }
-
         private NativeMethods.SERVICE_STATUS QueryStatus()
         {
             NativeMethods.SERVICE_STATUS status = new NativeMethods.SERVICE_STATUS();
@@ -115,7 +105,11 @@ namespace ServiceControlLib
 
         private void Operate(int access, Func<IntPtr, bool> operation, CurrentState state = 0, int waitMilliseconds = 0)
         {
-            IntPtr handle = Open(access);
+            IntPtr handle = NativeMethods.OpenService(Controller.Handle, name, access);
+            if (IntPtr.Zero == handle)
+            {
+                throw new Win32Exception();
+            }
             try
             {
                 if (!operation(handle))
